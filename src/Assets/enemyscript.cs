@@ -48,17 +48,17 @@ public class enemyscript : MonoBehaviour
     {
         Debug.Log("Shoot");
 
-        Vector3 spawn;
+        Vector3 direction;
         if (transform.localScale.x == 1)
         {
-            spawn = Vector2.right;
+            direction = Vector2.right;
         }
         else
         {
-            spawn = Vector2.left;
+            direction = Vector2.left;
         }
-        var bullet = Instantiate(bulletPrefab, transform.position + spawn * 0.1f, Quaternion.identity);
-        bullet.GetComponent<bulletScript>().Setdirection(spawn);
+        var bullet = Instantiate(bulletPrefab, transform.position + direction * 0.1f, Quaternion.identity);
+        bullet.GetComponent<bulletScript>().Setdirection(direction);
     }
     public void Hit()
     {

@@ -70,18 +70,18 @@ public class johnmove : MonoBehaviour
     private void shoot()
     {
 
-        Vector3 spawn;
+        Vector3 direction;
         if (transform.localScale.x == 1)
         {
-            spawn = Vector2.right;
+            direction = Vector2.right;
 
         }
         else
         {
-            spawn = Vector2.left;
+            direction = Vector2.left;
         }
-        var bullet = Instantiate(bulletPrefab, transform.position+spawn*0.15f, Quaternion.identity);
-        bullet.GetComponent<bulletScript>().Setdirection(spawn);
+        var bullet = Instantiate(bulletPrefab, transform.position+direction*0.15f, Quaternion.identity);
+        bullet.GetComponent<bulletScript>().Setdirection(direction);
     }
     private void Jump()
     {
